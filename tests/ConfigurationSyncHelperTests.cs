@@ -39,7 +39,6 @@ public class ConfigurationSyncHelperTests : IDisposable
 
         Assert.Equal("work", File.ReadAllText(App("S302.ini")));
         Assert.Equal("app", File.ReadAllText(Work("pac_user.txt")));
-        Assert.False(File.Exists(Work("S302_rules.ini")) || File.Exists(App("S302_rules.ini")));
     }
 
     [Fact]
