@@ -21,13 +21,16 @@ public class ConfigurationSyncHelperTests : IDisposable
         foreach (var name in Names)
         {
             var path = App(name);
-            if (Directory.Exists(path)) Directory.Delete(path);
+            if (Directory.Exists(path))
+            {
+                Directory.Delete(path);
+            }
             File.Delete(path);
         }
     }
 
     private string Work(string name) => Path.Combine(_work, name);
-    private static string App(string name) => Path.Combine(AppContext.BaseDirectory, name);
+    private static string App(string name) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name);
 
     [Fact]
     public void CopiesFileFoundInOneFolderToTheOther()
